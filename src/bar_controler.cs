@@ -129,7 +129,7 @@ public class bar_controler : MonoBehaviour
 				}
 			}
 		}
-		if (SD.MouseState == screen_detecter.State.Up)
+		if (SD.MouseState == screen_detecter.State.DownUp || SD.MouseState == screen_detecter.State.DragUp)
 		{
 			GetComponent<BoxCollider2D>().size = new Vector3(collider_x,collider_y);
 		}
