@@ -79,6 +79,11 @@ namespace UnityEngine
         public static void load(string name)
         {
             requested_scene = null;
+            if (!scenes.ContainsKey(name))
+            {
+                say("error: no scene " + name);
+                return;
+            }
             foreach (GameObject game_object in objects)
             {
                 game_object.destroyed |= game_object.root.place != kept;
