@@ -10,6 +10,7 @@ static partial class scenes
     {
         engine.scenes[first] = first_scene;
         engine.scenes["Title"] = title;
+        engine.scenes["Menu"] = menu;
     }
 
     // The host's own first scene: its clip resets the ad timer and loads Title.
