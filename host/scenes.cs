@@ -11,6 +11,8 @@ static partial class scenes
         engine.scenes[first] = first_scene;
         engine.scenes["Title"] = title;
         engine.scenes["Menu"] = menu;
+        engine.scenes["Train"] = train;
+        engine.scenes["Result"] = result;
     }
 
     // The host's own first scene: its clip resets the ad timer and loads Title.
