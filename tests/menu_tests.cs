@@ -178,6 +178,7 @@ public class menu_tests
         player p = new player().to_menu().run("tap button_12", "drag sound_volume_bar -0.33 0");
         Assert.Equal(50, PlayerPrefs.GetInt("sound_volume"));
         Assert.Equal(1.68F, x("sound_volume_bar"), 4);
+        Assert.Equal(0.1F, player.find<BoxCollider2D>("sound_volume_bar").size.x);
         Assert.Null(player.sprite("sound_volume_100"));
         Assert.Equal("number_img_5", player.sprite("sound_volume_10"));
 
