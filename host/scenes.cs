@@ -34,7 +34,7 @@ static partial class scenes
         }
         title_control title_control = control.AddComponent<title_control>();
         control.AddComponent<change_scene>();
-        var opening = clip("opening", 2.5F, (1.5F, "anima_wall_u_lock", 0), (2.0F, "anima_tap_hint_display", 0));
+        var opening = clip("opening", 2.5F, (1.5F, "anima_wall_u_lock", 0), (1.8F, "anima_tap_hint_display", 0));
         for (int i = 0; i < 9; i++)
         {
             opening.events.Insert(i, (0.1F * (i + 1), "anima_set_active", i));
