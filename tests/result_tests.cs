@@ -131,7 +131,9 @@ public class result_tests
 
         p.run("tap button_22", "wait 1.1");
         Assert.Equal(38, engine.roots().FindAll(o => o.name.StartsWith("bar_")).Count);
-        Assert.Equal("time_number_" + record % 10, GameObject.Find("bar_22(Clone)").transform.GetChild(9).GetChild(1).GetComponent<SpriteRenderer>().sprite.name);
+        Transform bar = GameObject.Find("bar_22(Clone)").transform;
+        Assert.Equal("time_number_" + record % 10, bar.GetChild(9).GetChild(1).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("rank_medal_0", bar.GetChild(8).GetComponent<SpriteRenderer>().sprite.name);
         p.run("key escape", "wait 0.6", "wait 0.2");
         Assert.Equal("scene: Title", p.lines[^1]);
         Assert.Equal("medal_img_0", player.named("medal(Clone)")[0].GetComponent<SpriteRenderer>().sprite.name);
