@@ -17,7 +17,6 @@ namespace UnityEngine
         // Where the lines a player would see or hear go.
         public static Action<string> output = Console.WriteLine;
         public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        public static string scene;
         public static bool quit;
         // The object under the pointer, set by the host.
         public static GameObject hovered;
@@ -58,7 +57,7 @@ namespace UnityEngine
             Advertisements.Advertisement.initialized = false;
             Time.time = 0;
             hovered = pressed = last_hovered = null;
-            requested_scene = scene = null;
+            requested_scene = null;
         }
 
         // The objects at the top of the loaded scene and of those kept across scenes.
@@ -90,7 +89,6 @@ namespace UnityEngine
             }
             objects.RemoveAll(game_object => game_object.destroyed);
             hovered = pressed = last_hovered = null;
-            scene = name;
             say("scene: " + name);
             scenes[name]();
         }
