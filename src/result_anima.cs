@@ -82,9 +82,9 @@ public class result_anima : MonoBehaviour
         reaction_time[0].GetComponent<SpriteRenderer>().sprite = number[(int)(current_record / 10)];
         reaction_time[2].GetComponent<SpriteRenderer>().sprite = number[current_record % 10];
 
-        fastest_record[0].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[(int)(current_record / 10)] : number[(int)(current_record / 10)];
+        fastest_record[0].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[(int)(current_record / 10)] : number[(int)(pre_record / 10)];
         fastest_record[1].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[10] : number[10];
-        fastest_record[2].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[current_record % 10] : number[current_record % 10];
+        fastest_record[2].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[current_record % 10] : number[pre_record % 10];
         fastest_record[3].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[11] : number[11];
     }
 

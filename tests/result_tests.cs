@@ -52,7 +52,8 @@ public class result_tests
         finish_test(30, () => PlayerPrefs.SetInt("1_1_record", 12));
         Assert.Equal(12, PlayerPrefs.GetInt("1_1_record"));
         Assert.False(player.active("new_text"));
-        Assert.Equal("number_3", player.sprite("fastest_record_0"));
+        Assert.Equal("number_1", player.sprite("fastest_record_0"));
+        Assert.Equal("number_2", player.sprite("fastest_record_2"));
     }
 
     [Fact]
