@@ -274,7 +274,8 @@ public class train_control : MonoBehaviour
 
     public void answer_input(int input)
     {
-        if (!train_start)
+        // A right key tapped again while the wait after a right answer runs is no new answer.
+        if (!train_start || input == current_quest && wait != -1)
         {
             return;
         }

@@ -42,8 +42,11 @@ public class train_tests
         Assert.True(trainer.hint_alpha < 100);
         Assert.Equal("brink_color_" + quest, player.sprite("brink_1"));
         Assert.Equal("engoraging_words_img_3", player.sprite("encourage"));
+        p.run("wait 0.4");
+        answer(p);
+        Assert.Equal(1, PlayerPrefs.GetInt("correct_total"));
         int heard = p.lines.Count;
-        p.run("wait 0.9");
+        p.run("wait 0.5");
         Assert.Equal(heard, p.lines.Count);
         p.run("wait 0.2");
         Assert.StartsWith("sound: tone_", p.lines[^1]);
