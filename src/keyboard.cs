@@ -28,6 +28,8 @@ public class keyboard : MonoBehaviour
     public string se_name;
 
     float initial_y;
+    // The group hint this key flashed for in its last Update, or -1.
+    int hint_shown = -1;
     train_control TC;
     GameObject background;
     void Start()
@@ -176,6 +178,14 @@ public class keyboard : MonoBehaviour
         name_display.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, (float)TC.hint_alpha / 100);
         name_display_2.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, (float)TC.hint_alpha / 100);
 
+        // A group hint is cleared one frame after it flashed, by the first of its keys to update,
+        // so every key of the group sees it whatever order the keys update in.
+        if (hint_shown != -1 && PlayerPrefs.GetInt("key_order_hint") == hint_shown)
+        {
+            PlayerPrefs.SetInt("key_order_hint", -1);
+        }
+        hint_shown = -1;
+
         // A value below 100 names a single key order. The values 100, 400 and 500 each light a
         // three-key group.
         if (PlayerPrefs.GetInt("key_order_hint") == order ||
@@ -242,15 +252,14 @@ public class keyboard : MonoBehaviour
 
         OnMouseDrag();
 
-        // The pref is cleared to -1 only after a single key, or the last key of a group, has
-        // fired. This lets every key in a group see the value in the same frame before it is
-        // reset.
-        if (PlayerPrefs.GetInt("key_order_hint") < 100 ||
-            (PlayerPrefs.GetInt("key_order_hint") == 100 && order == 7) ||
-            (PlayerPrefs.GetInt("key_order_hint") == 400 && order == 9) ||
-            (PlayerPrefs.GetInt("key_order_hint") == 500 && order == 11))
+        // A single key clears the pref to -1 at once; a group's is cleared in Update a frame later.
+        if (PlayerPrefs.GetInt("key_order_hint") < 100)
         {
             PlayerPrefs.SetInt("key_order_hint", -1);
+        }
+        else
+        {
+            hint_shown = PlayerPrefs.GetInt("key_order_hint");
         }
     }
 }

@@ -181,7 +181,12 @@ public class train_tests
         Assert.Equal("chord_button", player.sprite("scale_button"));
         p.run("wait 0.1");
         Assert.Equal("sound: chord_c 0.8", p.lines[^1]);
+        // Keys update in no set order: a copy of key 0 updates after key 7, the last of its group.
+        GameObject key_0 = GameObject.Find("keyboard_0");
+        UnityEngine.Object.Instantiate(key_0, key_0.transform.position, Quaternion.identity);
+        UnityEngine.Object.Destroy(key_0);
         p.run("wait 0.3");
+        Assert.True(GameObject.Find("keyboard_0").transform.GetChild(2).GetComponent<SpriteRenderer>().color.a > 0.5F);
         Assert.True(GameObject.Find("keyboard_4").transform.GetChild(2).GetComponent<SpriteRenderer>().color.a > 0.5F);
         Assert.False(GameObject.Find("keyboard_5").transform.GetChild(2).GetComponent<SpriteRenderer>().color.a > 0.5F);
     }
