@@ -154,8 +154,8 @@ public class train_control : MonoBehaviour
 
         string[] key = { "c", "cd", "d", "de", "e", "f", "fg", "g", "ga", "a", "ab", "b" };
 
-        // Keys from f to a, with their sharps, start in octave 3 and the rest in octave 4, so the
-        // twelve keys stay in a similar pitch range.
+        // Keys from f sharp to b (naturals 5-7, sharps 14-16) start in octave 3 and the rest in
+        // octave 4, so the twelve keys start within one octave, from f sharp 3 to f 4.
         int temp_octave = scale_order[0] >= 5 && scale_order[0] <= 7 || scale_order[0] > 10 && scale_order[0] % 10 >= 4 && scale_order[0] % 10 <= 6 ? 3 : 4;
 
         for (int i = 0; i < se_play.Length; i++)
