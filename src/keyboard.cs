@@ -78,14 +78,14 @@ public class keyboard : MonoBehaviour
                 {
                     // For key 12 this gives note_name[2]; the base name is one step lower than in
                     // the branch below, which gives note_name[1] for the same key.
-                    name_display.GetComponent<SpriteRenderer>().sprite = note_name[key + -11 + 1];
+                    name_display.GetComponent<SpriteRenderer>().sprite = note_name[key - 11 + 1];
                     name_display_2.GetComponent<SpriteRenderer>().sprite = note_name[7];
                     name_display.transform.position = transform.position + new Vector3(-0.025f, 0.01f, -1);
                     name_display_2.transform.position = transform.position + new Vector3(0.045f, 0.04f, -1);
                 }
                 else
                 {
-                    name_display.GetComponent<SpriteRenderer>().sprite = note_name[key + -12 + 1];
+                    name_display.GetComponent<SpriteRenderer>().sprite = note_name[key - 12 + 1];
                     name_display_2.GetComponent<SpriteRenderer>().sprite = note_name[8];
                     name_display.transform.position = transform.position + new Vector3(-0.025f, 0.01f, -1);
                     name_display_2.transform.position = transform.position + new Vector3(0.045f, 0.04f, -1);

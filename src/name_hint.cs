@@ -46,14 +46,14 @@ public class name_hint : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("change_key") > 10 || PlayerPrefs.GetInt("change_key") == 1 || PlayerPrefs.GetInt("change_key") == 4)
             {
-                name_display.GetComponent<SpriteMask>().sprite = note_name[key + -11 + 1];
+                name_display.GetComponent<SpriteMask>().sprite = note_name[key - 11 + 1];
                 name_display_2.GetComponent<SpriteMask>().sprite = note_name[7];
                 name_display.transform.position = transform.position + new Vector3(-0.025f, 0.01f, -1);
                 name_display_2.transform.position = transform.position + new Vector3(0.045f, 0.04f, -1);
             }
             else
             {
-                name_display.GetComponent<SpriteMask>().sprite = note_name[key + -12 + 1];
+                name_display.GetComponent<SpriteMask>().sprite = note_name[key - 12 + 1];
                 name_display_2.GetComponent<SpriteMask>().sprite = note_name[8];
                 name_display.transform.position = transform.position + new Vector3(-0.025f, 0.01f, -1);
                 name_display_2.transform.position = transform.position + new Vector3(0.045f, 0.04f, -1);
