@@ -199,7 +199,7 @@ public class keyboard : MonoBehaviour
         if (scale_play_color.GetComponent<SpriteRenderer>().color.a > 0)
         {
             // Fades 0.02 per frame, so the flash lasts about 50 frames from full alpha.
-            scale_play_color.GetComponent<SpriteRenderer>().color -= new Color(0, 0, 0, (float)0.02);
+            scale_play_color.GetComponent<SpriteRenderer>().color -= new Color(0, 0, 0, 0.02f);
         }
         // Once the alpha has faded into the 0.7-0.86 band, roughly 7 to 15 frames after the flash,
         // the pressed-down offset is lifted. This gives a short visual tap.
@@ -236,7 +236,7 @@ public class keyboard : MonoBehaviour
     }
     void OnMouseDrag()
     {
-        hint_color.transform.position = new Vector3(hint_color.transform.position.x, initial_y - (float)0.02, hint_color.transform.position.z);
+        hint_color.transform.position = new Vector3(hint_color.transform.position.x, initial_y - 0.02f, hint_color.transform.position.z);
     }
     void OnMouseUp()
     {

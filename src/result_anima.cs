@@ -37,13 +37,13 @@ public class result_anima : MonoBehaviour
         {
             medal_name.GetComponent<SpriteRenderer>().sprite = medal_name_img[1];
             medal_light.GetComponent<SpriteRenderer>().sprite = white_light;
-            medal_light.GetComponent<SpriteRenderer>().color = new Color((float)179 / 255, (float)207 / 255, (float)201 / 255, 91f / 255);
+            medal_light.GetComponent<SpriteRenderer>().color = new Color(179f / 255, 207f / 255, 201f / 255, 91f / 255);
         }
         else if (medal_level == 3)
         {
             medal_name.GetComponent<SpriteRenderer>().sprite = medal_name_img[2];
             medal_light.GetComponent<SpriteRenderer>().sprite = white_light;
-            medal_light.GetComponent<SpriteRenderer>().color = new Color((float)238 / 255, (float)202 / 255, (float)152 / 255, 137f / 255);
+            medal_light.GetComponent<SpriteRenderer>().color = new Color(238f / 255, 202f / 255, 152f / 255, 137f / 255);
         }
         else if (medal_level == 4)
         {
@@ -79,10 +79,10 @@ public class result_anima : MonoBehaviour
 
         // The time is shown as two digits, for example 14 shown as 1 and 4. Values of 100 or more
         // would index past the ten digit sprites. Sprites 10 and 11 are separators.
-        reaction_time[0].GetComponent<SpriteRenderer>().sprite = number[(int)(current_record / 10)];
+        reaction_time[0].GetComponent<SpriteRenderer>().sprite = number[current_record / 10];
         reaction_time[2].GetComponent<SpriteRenderer>().sprite = number[current_record % 10];
 
-        fastest_record[0].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[(int)(current_record / 10)] : number[(int)(pre_record / 10)];
+        fastest_record[0].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[current_record / 10] : number[pre_record / 10];
         fastest_record[1].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[10] : number[10];
         fastest_record[2].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[current_record % 10] : number[pre_record % 10];
         fastest_record[3].GetComponent<SpriteRenderer>().sprite = (new_record) ?  number_red[11] : number[11];
