@@ -86,8 +86,7 @@ public class train_control : MonoBehaviour
         {
             // The score saved is the time limit reached, in tenths of a second: 3.4 s is stored as
             // 34.
-            int time = (int)(test_time * 10);
-            PlayerPrefs.SetInt("record_now", time);
+            PlayerPrefs.SetInt("record_now", (int)(test_time * 10));
             PlayerPrefs.SetString("change_scene", "Result");
             enable = false;
         }
