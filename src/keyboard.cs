@@ -226,8 +226,8 @@ public class keyboard : MonoBehaviour
         if (PlayerPrefs.GetInt("play_mode") != 2 || order != TC.get_current_quest())
         {
             // se_name is a note name followed by a one-digit octave. Its length decides whether
-            // the name is 1 or 2 characters, and the octave has TC.octave added; for example "C4"
-            // with octave 1 gives "tone_C5". Names longer than 3 characters would read the wrong
+            // the name is 1 or 2 characters, and the octave has TC.octave added; for example "c4"
+            // with octave 1 gives "tone_c5". Names longer than 3 characters would read the wrong
             // digit. The sound is skipped in play_mode 2 when this key is the current quest.
             PlayerPrefs.SetString("SE_play", "tone_" + se_name.Substring(0, ((se_name.Length == 2) ? 1 : 2)) + (int.Parse(se_name.Substring(((se_name.Length == 2) ? 1 : 2), 1)) + TC.octave));
         }

@@ -123,8 +123,8 @@ public class result_anima : MonoBehaviour
     }
 
     /// <summary>
-    /// Likely an animation event, with input indexing a 6-frame medal sequence. Level 0 leaves the
-    /// medal sprite unchanged.
+    /// Animation event of the result clip, with input indexing a 6-frame medal sequence. Level 0
+    /// leaves the medal sprite unchanged.
     /// </summary>
     public void medal_img(int input)
     {
